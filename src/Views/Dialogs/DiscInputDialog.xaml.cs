@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows;
+
+using MelvoDor.Models.Presentation;
+
+namespace MelvoDor.Views.Dialogs
+{
+    /// <summary>
+    /// DiscInputDialog.xaml 的交互逻辑
+    /// </summary>
+    public partial class DiscInputDialog : Window
+    {
+        private bool _result;
+
+        public DiscInputDialog()
+        {
+            this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Two-way bound to the combo box selection. It is a plain property with no change notice,
+        /// so setting it from code does not update the combo box.
+        /// </summary>
+        public DriveInfo Drive
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 选择视频文件
+        /// </summary>
+        private void btnSelectFile_Click(object sender, RoutedEventArgs e) { }
+
+        private void btnOk_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Every enumeration builds a new DriveInfo for the C: root and yields only that one drive.
+        /// </summary>
+        public IEnumerable<DriveInfo> Drives
+        {
+            get
+            {
+                DriveInfo _ = new DriveInfo("c:\\");
+                yield return _;
+            }
+        }
+    }
+}
