@@ -1,7 +1,9 @@
+using System;
+using System.IO;
 using System.Windows;
-using MelvoDor.Designers;
 using MelvoDor.Models.Config;
 using MelvoDor.Models.Plugins;
+using MelvoDor.Models.Settings;
 using MelvoDor.Models.State;
 using MelvoDor.Properties;
 using MelvoDor.Services;
@@ -9,8 +11,6 @@ using MelvoDor.ViewModels;
 using MelvoDor.Views;
 using WP.Common.Helpers.Debug;
 using MelvoDor.Views.ViewPorts;
-using MelvoDor.Models.Media;
-using MelvoDor.Models.DataProvider;
 
 namespace MelvoDor
 {
@@ -30,6 +30,7 @@ namespace MelvoDor
         readonly IApplicationState _state;
 
         readonly IMediaService _mediaService;
+        readonly ISettingsManager _settingsManager;
 
         ViewModelFactory _viewModelFactory;
 
@@ -53,8 +54,13 @@ namespace MelvoDor
             // Subscribed before startup so that a command-line launch can raise it in OnStartup.
             _state.ForceFullScreen += ForceFullScreen;
             _config = new ApplicationConfig();
+            _plugins = new DynamicPluginManager(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "plugins"));
 
-            _mediaService = new MediaService(_state, _config);
+            _mediaService = new MediaService(_state, _plugins);
+            ViewModelFactory = new ViewModelFactory(_config, _plugins, _state, _mediaService);
+            // Loaded after the plugins, whose saved selection it restores.
+            _settingsManager = new SettingsManager(_state, _plugins, _config, Settings.Default);
+            _settingsManager.Load();
         }
 
         #endregion
@@ -71,6 +77,8 @@ namespace MelvoDor
                 _state.LastDirectory = System.IO.Path.GetDirectoryName(e.Args[0].ToString());
                 _state.MediaPath = e.Args[0].ToString();
             }
+            else
+                ForceFullScreen();
         }
 
         void OnExit(object sender, ExitEventArgs e)
@@ -78,6 +86,7 @@ namespace MelvoDor
             // Plugins are unloaded before the configuration is saved at exit.
             if (_plugins != null)
                 _plugins.UnloadAll();
+            _settingsManager.Save();
             _config.Save(null);
         }
 

@@ -39,9 +39,22 @@ namespace MelvoDor
         public static extern bool ShowWindowAsync(IntPtr hWnd, int nCmdShow);
         [DllImport("user32.dll")]
         public static extern bool SetForegroundWindow(IntPtr hWnd);
+        /// <summary>
+        /// Hands the text to the window with WM_COPYDATA.
+        /// </summary>
         public static void Send(IntPtr hWnd, IntPtr ipcStringIntPtr, string msg)
         {
-
+            var data = new COPYDATASTRUCT { dwData = IntPtr.Zero, cbData = (msg.Length + 1) * 2, lpData = msg };
+            SendMessage(hWnd, WM_COPYDATA, ipcStringIntPtr, ref data);
         }
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct COPYDATASTRUCT
+    {
+        public IntPtr dwData;
+        public int cbData;
+        [MarshalAs(UnmanagedType.LPWStr)]
+        public string lpData;
     }
 }

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Win32;
-using MelvoDor.Commands;
-using MelvoDor.DataProviders;
 using WP.Common.Helpers.Mvvm;
 using WP.Common.Helpers.Debug;
 using MelvoDor.Models.Config;
@@ -17,6 +15,8 @@ using System.Timers;
 using MelvoDor.Views;
 using System.Windows.Media.Animation;
 using MelvoDor.Views.ViewPorts;
+using MelvoDor.Views.Dialogs;
+using MelvoDor.Views.ParamSet;
 
 namespace MelvoDor.ViewModels
 {
@@ -113,17 +113,19 @@ namespace MelvoDor.ViewModels
 
             #region Commands
 
-            _openFileCommand = new DelegateCommand(OpenFile);
-            _openStreamCommand = new DelegateCommand(OpenStream);
-            _openDiscCommand = new DelegateCommand(OpenDisc);
-            _openFolderCommand = new DelegateCommand(OpenFolder);
-            keyboardCommand = new DelegateCommand(SwitchKeyboard);
+            _openFileCommand = new RelayCommand(OpenFile);
+            _openStreamCommand = new RelayCommand(OpenStream);
+            _openDiscCommand = new RelayCommand(OpenDisc);
+            _openFolderCommand = new RelayCommand(OpenFolder);
+            keyboardCommand = new RelayCommand(SwitchKeyboard);
 
             #endregion
 
             // Listens to notifications raised on this view model itself. The case labels below
             // must match the raised property names exactly.
             this.PropertyChanged += OnPropertyChanged;
+            // The state's notifications are raised again here, so the cases below follow it.
+            _state.PropertyChanged += (sender, e) => RaisePropertyChanged(e.PropertyName);
         }
         #endregion
         /// <summary>
@@ -250,10 +252,11 @@ namespace MelvoDor.ViewModels
         public void OpenFile(object param)
         {
             // Any non-string parameter, or a path to a file that does not exist, falls through to
-            // the dialog.
+            // the dialog, unless it is a stream: OpenStream sets IsVideo to false before it calls.
             string filePath = param as string;
+            bool isStream = !State.IsVideo && filePath != null;
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            if (filePath == null || !System.IO.File.Exists(filePath))
+            if (!isStream && (filePath == null || !System.IO.File.Exists(filePath)))
             {
                 if (!string.IsNullOrEmpty(State.LastDirectory))
                     openFileDialog.InitialDirectory = State.LastDirectory;
@@ -295,7 +298,7 @@ namespace MelvoDor.ViewModels
                     /// <summary>
                     /// 表示播放能播放的文件，避免播放图片等文件
                     /// </summary>
-                    if (Common.FilePathHandle.GetSupportedFile(filePath, _state, _parent))
+                    if (isStream || Common.FilePathHandle.GetSupportedFile(filePath, _state, _parent))
                     {
 
                         //取上下级路径中的下级路径
@@ -328,14 +331,13 @@ namespace MelvoDor.ViewModels
             if (window.WindowState == System.Windows.WindowState.Minimized)
                 window.WindowState = WindowState.Normal;
 
-            InputDialogWithCheckBox inputBox = new InputDialogWithCheckBox("请输入Stream地址：");
+            StreamInputDialog inputBox = new StreamInputDialog();
             inputBox.Owner = window;
-            inputBox.SetFieldValue(State.LastFile);
-            inputBox.ShowCheckBox = true;
+            inputBox.Url = State.LastFile;
             inputBox.Title = "Stream地址";
             if ((bool)inputBox.ShowDialog())
             {
-                string url = inputBox.InputFieldValue;
+                string url = inputBox.Url;
                 // An empty address returns without changing any state.
                 if (string.IsNullOrEmpty(url))
                     return;
@@ -506,6 +508,7 @@ namespace MelvoDor.ViewModels
                         OpenStream(null);
                         break;
                     case Key.P:
+                        ParamSetWindow.ShowSingle();
                         break;
                 }
             }

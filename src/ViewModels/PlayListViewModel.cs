@@ -6,6 +6,8 @@ using MelvoDor.Models.Plugins;
 using MelvoDor.Models.State;
 using Microsoft.Win32;
 using System;
+using System.Windows;
+using MelvoDor.Views.Dialogs;
 
 namespace MelvoDor.ViewModels
 {
@@ -79,12 +81,20 @@ namespace MelvoDor.ViewModels
 
         private void PlayStream(object o)
         {
-            
+            var dialog = new StreamInputDialog();
+            if (dialog.ShowDialog() == true && !string.IsNullOrEmpty(dialog.Url))
+            {
+                // Played as a stream, as MainWindowViewModel.OpenStream does.
+                state.IsVideo = false;
+                PlayFile(dialog.Url);
+            }
         }
 
         private void PlayRomaing(object o)
         {
-            
+            var dialog = new DiscInputDialog { Owner = Application.Current.MainWindow };
+            if (dialog.ShowDialog() == true)
+                PlayFile(dialog.FileName ?? dialog.Drive.RootDirectory.FullName);
         }
 
 

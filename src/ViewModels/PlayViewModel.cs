@@ -110,7 +110,7 @@ namespace MelvoDor.ViewModels
             this.config = config;
             // Command bodies use the constructor parameters, which are the same references stored
             // in the fields.
-            openFileCommand = new DelegateMvvmCommand(delegate
+            openFileCommand = new RelayCommand(delegate
             {
                 var openFileDialog = new OpenFileDialog();
                 // ShowDialog returns null or false on cancel; both skip playback.
@@ -132,9 +132,9 @@ namespace MelvoDor.ViewModels
                     }, null);
                 }
             });
-            openStreamCommand = new DelegateMvvmCommand(delegate
+            openStreamCommand = new RelayCommand(delegate
             {
-                var openStreamDialog = new OpenStreamDialog();
+                var openStreamDialog = new StreamInputDialog();
                 if (openStreamDialog.ShowDialog() ?? false)
                 {
                     // The typed address must be an absolute URI; otherwise the Uri constructor

@@ -29,11 +29,11 @@ namespace MelvoDor.ViewModels
         }
 
         /// <summary>
-        /// Only the main window, media and parameter-set models receive the media service.
+        /// Only the main window model receives the media service.
         /// </summary>
         public MainWindowViewModel CreateMainWindowViewModel()
         {
-            return new MainWindowViewModel(state, pluginManager, config, service);
+            return new MainWindowViewModel(state, config, service);
         }
 
         public ViewPortViewModel CreateViewPortViewModel()
@@ -48,18 +48,18 @@ namespace MelvoDor.ViewModels
 
         public MediaViewModel CreateMediaViewModel()
         {
-            return new MediaViewModel(state, pluginManager, service);
+            return new MediaViewModel(state, pluginManager, config);
         }
 
         public ParamSetWindowModel CreateParamSetWindowViewModel()
         {
-            return new ParamSetWindowModel(state, pluginManager, service);
+            return new ParamSetWindowModel(state, config, pluginManager);
         }
 
 
         public Play2DModel CreatePlay2DModel()
         {
-            return new Play2DModel(state, pluginManager);
+            return new Play2DModel(state, config);
         }
 
         public PlayListViewModel CreatePlayListViewModel()

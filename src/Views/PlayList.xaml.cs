@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WP.Common;
-using MelvoDor.Logics;
+using MelvoDor.Common;
 using MelvoDor.ViewModels;
 using MelvoDor.Models.Config;
 using MelvoDor.Models.State;
@@ -43,6 +43,7 @@ namespace MelvoDor.Views
             _curSelectIndex = -1;
             _curPlayIndex = -1;  
             InitializeComponent();
+            ctrlPlayList.ItemsSource = curPlayFileList;
 		}        
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
@@ -90,6 +91,11 @@ namespace MelvoDor.Views
                       AddFile(System.IO.Path.GetFileName(item), item, false);
                   }
               }
+        }
+
+        private bool IsSupportedFile(string path)
+        {
+            return FilePathHandle.IsSupportedFile(path, _parentMain._state.FileExtensions);
         }
 
         /// <summary>
@@ -204,7 +210,7 @@ namespace MelvoDor.Views
 		private void btnDelFile_Click(object sender, RoutedEventArgs e)
 		{
             // A media position of 0 counts as no file chosen. The click then only shows a message.
-            if (VidControl.MediaPosition == 0)
+            if (_parentMain._state.CurrentPosition == 0)
             {
                 WP.Common.TalneNexPrettyBox.PrettyBoxBase.Show("请先选择一个文件。");
                 return;
@@ -219,10 +225,18 @@ namespace MelvoDor.Views
 		{
 		   curPlayFileList.Clear();
 		}
+
+		private void btnOpenFolder_Click(object sender, RoutedEventArgs e)
+		{
+			// Nothing has played from the list yet, so there is no folder to take.
+			if (_parentMain.curPlayFile.sFile != null)
+				OpenFolder();
+		}
         public void PlayPrevious()
         {
             if (curPlayFileList != null)
             {
+                _curPlayIndex = FileIndex(_parentMain.curPlayFile.sFile);
                 // At index 0 or -1 this falls back to the first entry and does not wrap to the
                 // last.
                 if (_curPlayIndex >= 1)
@@ -241,8 +255,9 @@ namespace MelvoDor.Views
         {
             if (curPlayFileList != null)
             {
-                // An index of -1 or past the end starts again at entry 0.
-                if (_curPlayIndex >=0 && _curPlayIndex < curPlayFileList.Count)
+                _curPlayIndex = FileIndex(_parentMain.curPlayFile.sFile);
+                // At the last entry, or with none playing, it starts again at entry 0.
+                if (_curPlayIndex >=0 && _curPlayIndex < curPlayFileList.Count - 1)
                 {
                     _parentMain.PlayListFile(_curPlayIndex + 1, false);
                 }

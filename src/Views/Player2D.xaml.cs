@@ -47,6 +47,9 @@ namespace MelvoDor.Views
         public Player2D(MainWindowNew mainWindow)
         {
             this.mainWindow = mainWindow;
+            if (model == null)
+                model = ((App)Application.Current).ViewModelFactory.CreatePlay2DModel();
+            this.DataContext = model;
             this.InitializeComponent();
         }
         #endregion

@@ -1,39 +1,110 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Timers;
 using MelvoDor.Models.Plugins;
 using MelvoDor.Models.State;
 using MelvoDor.Services;
 using WP.Base;
 using WP.Base.Medias;
 
-namespace App.Resources2
+namespace MelvoDor.Services
 {
-    internal class MediaService : IMediaService
+    internal class MediaService : IMediaService, IPlayer
     {
-        private readonly object _mediaState;
-        private readonly object _pluginManager;
+        private readonly IApplicationState _mediaState;
+        private readonly IPluginManager _pluginManager;
+        // Brings the media's position into the state while it plays.
+        private readonly Timer _positionTimer = new Timer(500);
+        private IMedia _media;
 
         public MediaService(IApplicationState applicationState, IPluginManager pluginManager)
         {
+            _mediaState = applicationState;
+            _pluginManager = pluginManager;
+            // A seek is a change of the state's position, which the media follows.
+            _mediaState.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "CurrentPosition" && _media != null && _media.Position != _mediaState.CurrentPosition)
+                    _media.Position = _mediaState.CurrentPosition;
+            };
+            _positionTimer.Elapsed += (sender, e) =>
+            {
+                var media = _media;
+                if (media != null)
+                    _mediaState.CurrentPosition = media.Position;
+            };
+        }
+
+        public MediaResult Open(string path)
+        {
+            var plugin = _pluginManager.Medias.FirstOrDefault(TryFindPlayerPluginFor);
+            if (plugin == null)
+                return new MediaResult(-1);
+            Stop();
+            _media = plugin.Value;
+            Uri uri;
+            int result = Uri.TryCreate(path, UriKind.Absolute, out uri) && !uri.IsFile ? LoadFromURI(uri) : LoadLocalFile(path);
+            if (result == 0)
+            {
+                _mediaState.ActivePlayer = this;
+                _mediaState.CurrentPosition = _media.Position;
+            }
+            return new MediaResult(result);
+        }
+
+        public void Play()
+        {
+            if (_media == null)
+                return;
+            _media.Play();
+            _positionTimer.Start();
+        }
+
+        public void Pause()
+        {
+            _positionTimer.Stop();
+            _media?.Pause();
+        }
+
+        public void Stop()
+        {
+            _positionTimer.Stop();
+            if (_media == null)
+                return;
+            _media.Stop();
+            _mediaState.CurrentPosition = _media.Position;
+        }
+
+        public bool Capture(string file)
+        {
+            return _media != null && _media.Capture(file);
         }
 
         public void Load(string file)
         {
+            Open(file);
         }
 
         public void UnLoad()
         {
+            Stop();
+            _media = null;
+            _mediaState.ActivePlayer = null;
         }
 
-        private void LoadLocalFile(string path)
+        private int LoadLocalFile(string path)
         {
+            return _media.Open(new Uri(Path.GetFullPath(path)));
         }
 
         private void PlayAlbum(IntPtr hwnd)
         {
         }
 
-        private void LoadFromURI(Uri uri)
+        private int LoadFromURI(Uri uri)
         {
+            return _media.Open(uri);
         }
 
         /// <summary>

@@ -2,11 +2,15 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using MelvoDor;
 
 namespace App.Resources2
 {
     internal static class Program
     {
+        public static readonly string VERSION = typeof(Program).Assembly.GetName().Version.ToString(3);
+
         [STAThread]
         [DebuggerNonUserCode]
         [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
@@ -33,13 +37,26 @@ namespace App.Resources2
             ActivateExistingInstance(instance, file);
         }
 
+        /// <summary>
+        /// The other running process of this program, or null.
+        /// </summary>
         public static Process FindRunningProcess()
         {
-            return null;
+            Process current = Process.GetCurrentProcess();
+            return Process.GetProcessesByName(current.ProcessName).FirstOrDefault(p => p.Id != current.Id);
         }
 
+        /// <summary>
+        /// Brings the process's window forward and hands it the file to open, if any.
+        /// </summary>
         public static void ActivateExistingInstance(object instance, object msg)
         {
+            IntPtr window = ((Process)instance).MainWindowHandle;
+            Win32.ShowWindowAsync(window, Win32.WS_SHOWNORMAL);
+            Win32.SetForegroundWindow(window);
+            string file = (string)msg;
+            if (!string.IsNullOrEmpty(file))
+                Win32.Send(window, IntPtr.Zero, Win32.strOrderHeader + file);
         }
     }
 }

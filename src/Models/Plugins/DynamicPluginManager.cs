@@ -116,11 +116,50 @@ namespace MelvoDor.Models.Plugins
             }
         }
 
+        public IEnumerable<IPlugin> Plugins
+        {
+            get { return Medias.Concat<IPlugin>(Effects).Concat(Distortions).Concat(Projections).Concat(Trackers).Concat(Stabilizers).ToList(); }
+        }
+
+        public IList<IPlugin<IMedia>> MediaSourcePlugins { get { return Medias.ToList(); } }
+        public IList<IPlugin<ITracker>> TrackerPlugins { get { return Trackers.ToList(); } }
+        public IList<IPlugin<IStabilizer>> StabilizerPlugins { get { return Stabilizers.ToList(); } }
+        public IList<IPlugin<IProjection>> ProjectionPlugins { get { return Projections.ToList(); } }
+        public IList<IPlugin<DistortionBase>> DistortionPlugins { get { return Distortions.ToList(); } }
+        public IList<IPlugin<EffectBase>> EffectPlugins { get { return Effects.ToList(); } }
+
+        /// <summary>
+        /// The stand-in and real media plugins each open files and streams alike, so the first
+        /// enabled one plays any source.
+        /// </summary>
+        public IPlugin<IMedia> FindBackendPlugin(Uri url, string fileName)
+        {
+            return Medias.FirstOrDefault();
+        }
+
+        public IPlugin<IProjection> FindFrontendPlugin()
+        {
+            return Projections.FirstOrDefault();
+        }
+
+        public void UnloadAll()
+        {
+            foreach (var disposable in Plugins.OfType<IDisposable>())
+                disposable.Dispose();
+            medias = new IPlugin<IMedia>[0];
+            effects = new IPlugin<EffectBase>[0];
+            distortions = new IPlugin<DistortionBase>[0];
+            projections = new IPlugin<IProjection>[0];
+            trackers = new IPlugin<ITracker>[0];
+            stabilizers = new IPlugin<IStabilizer>[0];
+        }
+
         /// <summary>
         /// 进行与释放或重置非托管资源关联的应用程序定义的任务。
         /// </summary>
         public void Dispose()
         {
+            UnloadAll();
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Linq;
+using App.Resources2;
 using WP.Base;
 using MelvoDor.Common;
 using MelvoDor.Models.Config;
@@ -72,7 +73,7 @@ namespace MelvoDor.Models.Settings
             settings.SetProperty("playback_volume_level", (float)config.Common.VolumeLevel);
             settings.SetProperty("connect_data_path", config.Connect.DataPath);
 
-            settings.SetProperty("generic_chroma_key", (int)config.Generic.ChromaKey);
+            settings.SetProperty("generic_chroma_key", config.Generic.ChromaKey);
             settings.SetProperty("generic_r", (int)config.Generic.R);
             settings.SetProperty("generic_g", (int)config.Generic.G);
             settings.SetProperty("generic_b", (int)config.Generic.B);

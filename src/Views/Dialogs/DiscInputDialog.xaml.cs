@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Windows;
-
-using MelvoDor.Models.Presentation;
+using Microsoft.Win32;
 
 namespace MelvoDor.Views.Dialogs
 {
@@ -29,16 +28,37 @@ namespace MelvoDor.Views.Dialogs
         }
 
         /// <summary>
+        /// The video file chosen on the drive; null when only the drive was chosen.
+        /// </summary>
+        public string FileName
+        {
+            get;
+            private set;
+        }
+
+        /// <summary>
         /// 选择视频文件
         /// </summary>
-        private void btnSelectFile_Click(object sender, RoutedEventArgs e) { }
+        private void btnSelectFile_Click(object sender, RoutedEventArgs e)
+        {
+            var dialog = new OpenFileDialog { InitialDirectory = Drive?.RootDirectory.FullName };
+            if (dialog.ShowDialog(this) != true)
+                return;
+            FileName = dialog.FileName;
+            _result = true;
+            this.DialogResult = _result;
+        }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            _result = Drive != null || FileName != null;
+            this.DialogResult = _result;
         }
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            _result = false;
+            this.DialogResult = _result;
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace MelvoDor.Views.Dialogs
                                         where process.MainWindowHandle != IntPtr.Zero
                                         let element = AutomationElement.FromHandle(process.MainWindowHandle)
                                         where element != null
-                                        let windows = element.FindChildByControlType(ControlType.Pane)[0].FindChildByControlType(ControlType.Pane)
+                                        let windows = element.FindChildByControlType(ControlType.Pane)?[0].FindChildByControlType(ControlType.Pane)
                                         where windows != null
                                         where process.Id != parentProcessId
                                         where windows.AsEnumerable<AutomationElement>().Any(w => w.FindChildByControlType(ControlType.Edit) != null)

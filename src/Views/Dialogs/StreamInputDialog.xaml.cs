@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using MelvoDor.Helpers;
+using WP.Common.Helpers.Debug;
 using MelvoDor.Helpers.Platforms;
 
 namespace MelvoDor.Views.Dialogs
@@ -32,10 +32,12 @@ namespace MelvoDor.Views.Dialogs
             }
 		}
 
+		public static readonly DependencyProperty UrlProperty = DependencyProperty.Register("Url", typeof(string), typeof(StreamInputDialog));
+
 		/// <summary>
 		/// 获取URL
 		/// </summary>
-		public string Url { get; set; }
+		public string Url { get { return (string)GetValue(UrlProperty); } set { SetValue(UrlProperty, value); } }
 
 		/// <summary>
 		/// 当点击OK按钮时发生

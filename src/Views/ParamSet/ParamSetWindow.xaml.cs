@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using MelvoDor.BaseDefine;
 using MelvoDor.Common;
+using MelvoDor.Models.Settings;
 using MelvoDor.ViewModels;
 
 namespace MelvoDor.Views.ParamSet
@@ -17,16 +18,37 @@ namespace MelvoDor.Views.ParamSet
 
         public ParamSetWindow()
         {
+            ViewModel = ((App)Application.Current).ViewModelFactory.CreateParamSetWindowViewModel();
+            DataContext = ViewModel;
+            InitializeComponent();
         }
 
         private bool _isWindowClosed = true;
 
+        private static ParamSetWindow _instance;
+
+        /// <summary>
+        /// Shows the window, or brings forward the one that is open.
+        /// </summary>
         public static void ShowSingle()
         {
+            if (_instance == null || _instance._isWindowClosed)
+            {
+                _instance = new ParamSetWindow { Owner = Application.Current.MainWindow };
+                _instance._isWindowClosed = false;
+                _instance.Show();
+            }
+            _instance.Activate();
         }
 
         private void Window_Closed(object sender, EventArgs e)
         {
+            _isWindowClosed = true;
+        }
+
+        private void CloseButton_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
         }
 
         /// <summary>
@@ -35,6 +57,7 @@ namespace MelvoDor.Views.ParamSet
         /// </summary>
         private void DragWindow(object sender, MouseButtonEventArgs e)
         {
+            DragMove();
         }
 
         /// <summary>
@@ -42,6 +65,8 @@ namespace MelvoDor.Views.ParamSet
         /// </summary>
         private void Button_SaveKey_Click(object sender, RoutedEventArgs e)
         {
+            Properties.Settings.Default.SetProperty("shortcuts", ViewModel.Config.Common.ShortCuts);
+            ViewModel.Config.Save(null);
         }
     }
 }

@@ -41,9 +41,9 @@ namespace MelvoDor.Views.ViewPorts
 		{
             // Stored before InitializeComponent.
             this.viewport = geometry;
-			// MainWindow.Instance must already exist. The cast yields null when its view is not a
+			// The main window must already exist. The cast yields null when its view is not a
 			// ViewPortViewModel.
-			this.viewModel = FrameworkElementExtensions.GetVrView(MainWindow.Instance) as ViewPortViewModel;
+			this.viewModel = FrameworkElementExtensions.GetVrView(Application.Current.MainWindow) as ViewPortViewModel;
             InitializeComponent();
       }
     }

@@ -23,7 +23,7 @@ namespace MelvoDor.Views.ViewPorts
         #region Util
         public PlayerDefault()
         {
-            _model = new PlayDefaultModel();
+            _model = ((App)Application.Current).ViewModelFactory.CreatePlayDefaultModel();
             // DataContext is set before InitializeComponent, so bindings resolve against _model as
             // soon as they are created.
             this.DataContext = _model;

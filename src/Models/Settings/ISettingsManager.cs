@@ -1,0 +1,9 @@
+namespace MelvoDor.Models.Settings
+{
+    public interface ISettingsManager
+    {
+        void Load();
+
+        void Save();
+    }
+}
