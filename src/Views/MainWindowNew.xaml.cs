@@ -119,6 +119,8 @@ namespace MelvoDor.Views
         void OnLoaded(object sender, RoutedEventArgs e)
         {
             FloatingCtrl = new FloatingToolsAndSubTrackWindow { Owner = this };
+            // The keys reach the window, which hands them to the keyboard command.
+            Focus();
             // Started with a file: the application sets it after it created the window.
             if (!string.IsNullOrEmpty(_state.MediaPath))
                 ViewModel.OpenFile(_state.MediaPath);
