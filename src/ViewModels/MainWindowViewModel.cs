@@ -275,7 +275,9 @@ namespace MelvoDor.ViewModels
             State.IsVideo = true;
             State.MediaPath = filePath;
             State.LastFile = filePath;
-            State.LastDirectory = System.IO.Path.GetDirectoryName(filePath);
+            // A stream URL has no directory.
+            if (!isStream)
+                State.LastDirectory = System.IO.Path.GetDirectoryName(filePath);
 
             // Only a result of 0 counts as success. Any other result leaves the player and the
             // view untouched.
@@ -305,7 +307,7 @@ namespace MelvoDor.ViewModels
                         string MenuFolder;
                         // When the directory has no entry, CurrentFile and CurrentFullSource keep
                         // their previous values.
-                        if (State.PathDictionary.TryGetValue(State.LastDirectory, out MenuFolder))
+                        if (!isStream && State.PathDictionary.TryGetValue(State.LastDirectory, out MenuFolder))
                         {
                             State.CurrentFullSource = filePath;
                             // Joins the mapped folder name with the file name. For example,
