@@ -129,8 +129,8 @@ namespace MelvoDor.Models.Plugins
         public IList<IPlugin<EffectBase>> EffectPlugins { get { return Effects.ToList(); } }
 
         /// <summary>
-        /// The stand-in and real media plugins each open files and streams alike, so the first
-        /// enabled one plays any source.
+        /// Any media plugin is asked to open any source, as MediaService does, so the first
+        /// enabled one is the backend.
         /// </summary>
         public IPlugin<IMedia> FindBackendPlugin(Uri url, string fileName)
         {
