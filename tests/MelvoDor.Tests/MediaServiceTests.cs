@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using MelvoDor.Models.State;
 using MelvoDor.Services;
 using WP.Base.Medias;
@@ -14,6 +15,10 @@ namespace MelvoDor.Tests
 
         public MediaServiceTests()
         {
+            // Holds every write from another thread (the timer's) up, as a busy window would,
+            // ahead of the service: a seek by the timer would then set the media back.
+            var fixtureThread = Thread.CurrentThread;
+            state.PropertyChanged += (sender, e) => { if (Thread.CurrentThread != fixtureThread) Thread.Sleep(200); };
             var plugins = PluginFolder.Load();
             service = new MediaService(state, plugins);
             media = plugins.MediaSourcePlugins[0].Value;
@@ -58,6 +63,15 @@ namespace MelvoDor.Tests
             // What the Right key does with one file or none.
             state.CurrentPosition += 300 * 10000;
             Assert.Equal(3000000, media.Position);
+
+            // Three ticks of the timer seek nothing; a seek after a pause starts where the media paused.
+            service.Play();
+            Thread.Sleep(1800);
+            service.Pause();
+            var paused = media.Position;
+            Assert.True(paused >= 3000000 + 1700 * 10000);
+            state.CurrentPosition += 300 * 10000;
+            Assert.Equal(paused + 3000000, media.Position);
 
             service.Stop();
             Assert.Equal(0, state.CurrentPosition);

@@ -17,6 +17,9 @@ namespace MelvoDor.Services
         // Brings the media's position into the state while it plays.
         private readonly Timer _positionTimer = new Timer(500);
         private IMedia _media;
+        // Set while the service itself writes the media's position into the state, which seeks nothing.
+        [ThreadStatic]
+        private static bool _showingPosition;
 
         public MediaService(IApplicationState applicationState, IPluginManager pluginManager)
         {
@@ -25,15 +28,10 @@ namespace MelvoDor.Services
             // A seek is a change of the state's position, which the media follows.
             _mediaState.PropertyChanged += (sender, e) =>
             {
-                if (e.PropertyName == "CurrentPosition" && _media != null && _media.Position != _mediaState.CurrentPosition)
+                if (e.PropertyName == "CurrentPosition" && !_showingPosition && _media != null && _media.Position != _mediaState.CurrentPosition)
                     _media.Position = _mediaState.CurrentPosition;
             };
-            _positionTimer.Elapsed += (sender, e) =>
-            {
-                var media = _media;
-                if (media != null)
-                    _mediaState.CurrentPosition = media.Position;
-            };
+            _positionTimer.Elapsed += (sender, e) => ShowPosition();
         }
 
         public MediaResult Open(string path)
@@ -48,7 +46,7 @@ namespace MelvoDor.Services
             if (result == 0)
             {
                 _mediaState.ActivePlayer = this;
-                _mediaState.CurrentPosition = _media.Position;
+                ShowPosition();
             }
             return new MediaResult(result);
         }
@@ -65,6 +63,7 @@ namespace MelvoDor.Services
         {
             _positionTimer.Stop();
             _media?.Pause();
+            ShowPosition();
         }
 
         public void Stop()
@@ -73,7 +72,17 @@ namespace MelvoDor.Services
             if (_media == null)
                 return;
             _media.Stop();
-            _mediaState.CurrentPosition = _media.Position;
+            ShowPosition();
+        }
+
+        private void ShowPosition()
+        {
+            var media = _media;
+            if (media == null)
+                return;
+            _showingPosition = true;
+            _mediaState.CurrentPosition = media.Position;
+            _showingPosition = false;
         }
 
         public bool Capture(string file)
