@@ -33,10 +33,25 @@ namespace MelvoDor.Common
         /// </summary>
         public static List<string> GetFolderFiles(string folder, IEnumerable<string> extensions)
         {
-            return Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories)
+            return AllFiles(folder)
                             .Where(file => IsSupportedFile(file, extensions))
                             .OrderBy(file => file, StringComparer.OrdinalIgnoreCase)
                             .ToList();
+        }
+
+        /// <summary>
+        /// The files of the folder and its subfolders; a folder that can't be listed is skipped.
+        /// </summary>
+        static IEnumerable<string> AllFiles(string folder)
+        {
+            try
+            {
+                return Directory.GetFiles(folder).Concat(Directory.GetDirectories(folder).SelectMany(AllFiles)).ToList();
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return Enumerable.Empty<string>();
+            }
         }
 
         /// <summary>

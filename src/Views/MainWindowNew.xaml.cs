@@ -114,6 +114,10 @@ namespace MelvoDor.Views
             Left = placement.Location.X;
             Top = placement.Location.Y;
             WindowState = placement.WindowState;
+            // No StateChanged comes for the state the window opens with, so a maximized start is
+            // made full screen here, as a later maximize is.
+            if (WindowState == WindowState.Maximized)
+                OnStateChanged(EventArgs.Empty);
         }
 
         void OnLoaded(object sender, RoutedEventArgs e)
@@ -150,10 +154,11 @@ namespace MelvoDor.Views
             return IntPtr.Zero;
         }
 
-        protected override void OnKeyDown(KeyEventArgs e)
+        protected override void OnPreviewKeyDown(KeyEventArgs e)
         {
-            base.OnKeyDown(e);
-            // Alt combinations come as Key.System.
+            base.OnPreviewKeyDown(e);
+            // Every key reaches the command first, whichever element inside the window has focus
+            // (a play list entry takes Space and the arrows). Alt combinations come as Key.System.
             ViewModel.KeyboardCommand.Execute(e.Key == Key.System ? e.SystemKey : e.Key);
         }
 
@@ -319,6 +324,7 @@ namespace MelvoDor.Views
             if (index < 0 || index >= playList.curPlayFileList.Count)
                 return;
             curPlayFile = playList.curPlayFileList[index];
+            playList._curPlayIndex = index;
             playList.ctrlPlayList.SelectedIndex = index;
             ViewModel.OpenFile(curPlayFile.sFile);
         }

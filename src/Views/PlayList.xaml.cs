@@ -28,7 +28,7 @@ namespace MelvoDor.Views
         PlayListViewModel _model;
         public MainWindowNew _parentMain;
         int _curSelectIndex;
-        int _curPlayIndex;
+        internal int _curPlayIndex;
 
         private PlayListLoadedHanlder _loadHandlers;
         public event PlayListLoadedHanlder PlayListLoaded
@@ -182,6 +182,9 @@ namespace MelvoDor.Views
         }
         private int FileIndex(string path)
         {
+            // The entry that is playing, where the file stands in the list more than once.
+            if (_curPlayIndex >= 0 && _curPlayIndex < curPlayFileList.Count && curPlayFileList[_curPlayIndex].sFile == path)
+                return _curPlayIndex;
             return curPlayFileList.FindFirst(path);
 
         }
@@ -215,9 +218,10 @@ namespace MelvoDor.Views
                 WP.Common.TalneNexPrettyBox.PrettyBoxBase.Show("请先选择一个文件。");
                 return;
             }
-                // Playback moves to entry 0 before the current file is taken off the list.
+                // Playback moves to entry 0 before the file that was playing is taken off the list.
+            var playingFile = _parentMain.curPlayFile.sFile;
                 _parentMain.PlayListFile(0, false);
-            curPlayFileList.Remove(_parentMain.curPlayFile.sFile);
+            curPlayFileList.Remove(playingFile);
 		}
 
 

@@ -33,6 +33,11 @@ namespace App.Resources2
                 {
                     file = "";
                 }
+                else
+                {
+                    // The running copy has its own current folder, so it is handed the full path.
+                    file = Path.GetFullPath(file);
+                }
             }
             ActivateExistingInstance(instance, file);
         }

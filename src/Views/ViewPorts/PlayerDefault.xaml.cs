@@ -19,6 +19,10 @@ namespace MelvoDor.Views.ViewPorts
         /// </summary>
         public MainWindowNew _parentMain;
         bool _result;
+        /// <summary>
+        /// Set while a press that began on the video lasts.
+        /// </summary>
+        bool _pressed;
 
         #region Util
         public PlayerDefault()
@@ -38,10 +42,18 @@ namespace MelvoDor.Views.ViewPorts
             this._parentMain.btnOpenFolder_Click(sender, e);
         }
 
+        private void VideoGrid_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            _pressed = true;
+        }
+
         private void VideoGrid_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (sender == null)
+            // A release with no press on the video, such as the one that ends a dialog's
+            // double-click, is not a click.
+            if (sender == null || !_pressed)
                 return;
+            _pressed = false;
             // The right menu is always hidden first. Then a click leaves full screen when tickBool
             // is set, and enters it only when not already full screen.
             this._parentMain.hideRight();
