@@ -49,6 +49,7 @@ namespace MelvoDor.BaseDefine
 		/// <param name="e">事件参数</param>
 		protected override void OnStateChanged(EventArgs e)
 		{
+			base.OnStateChanged(e);
 			// Any route into Maximized, whether F3 or the title bar, makes the window borderless.
 			// Any other state restores the border and grip.
 			if (WindowState == WindowState.Maximized)

@@ -153,8 +153,8 @@ namespace MelvoDor.BaseDefine
         }
 
         /// <summary>
-        /// The getter reports true whatever was assigned. The setter ignores its value: any
-        /// assignment, false included, makes the window size its height to its content.
+        /// The getter reports true whatever was assigned. Setting true makes the window size its
+        /// height to its content; false turns that off.
         /// </summary>
         public bool AllowSizeToContent
         {
@@ -164,7 +164,7 @@ namespace MelvoDor.BaseDefine
             }
             set
             {
-                SizeToContent = SizeToContent.Height;
+                SizeToContent = value ? SizeToContent.Height : SizeToContent.Manual;
             }
         }
         public void SetZaiXianVideoVisible(bool show)

@@ -286,9 +286,9 @@ namespace MelvoDor.ViewModels
                 // Blocks the calling thread for one second before playback starts.
                 System.Threading.Thread.Sleep(1000);
                 MediaService.Play();
-                // LastPaCommand is 2 after a keyboard play and 1 after a pause. The reported state
-                // follows that last command, even though Play was just called.
-                if (State.LastPaCommand == 2)
+                // LastPaCommand is 2 after a keyboard play, 1 after a pause and 0 before either.
+                // The reported state follows that last command, even though Play was just called.
+                if (State.LastPaCommand != 1)
                 {
                     State.PlayerState = PlayerState.Playing;
                 }
@@ -390,6 +390,8 @@ namespace MelvoDor.ViewModels
                 }
                 else
                 {
+                    // No file to step through: Left and Right seek instead.
+                    State.MediaNums = 0;
                     return;
                 }
 

@@ -142,7 +142,7 @@ namespace MelvoDor.ViewModels
                 OverwritePrompt = true,
                 DereferenceLinks = true,
                 CheckPathExists = true,
-                Filter = "PNG Images (*.png)|*.png|Bitmap Images (*.bmp)|*.bmp|JPEG Images (*.jpg)|*jpg",
+                Filter = "PNG Images (*.png)|*.png|Bitmap Images (*.bmp)|*.bmp|JPEG Images (*.jpg)|*.jpg",
                 Title = "Choose a desired capture location"
             };
 

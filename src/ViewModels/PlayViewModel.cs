@@ -135,11 +135,10 @@ namespace MelvoDor.ViewModels
             openStreamCommand = new RelayCommand(delegate
             {
                 var openStreamDialog = new StreamInputDialog();
-                if (openStreamDialog.ShowDialog() ?? false)
+                Uri url;
+                // The typed address must be an absolute URI; any other is not played.
+                if ((openStreamDialog.ShowDialog() ?? false) && Uri.TryCreate(openStreamDialog.Url, UriKind.Absolute, out url))
                 {
-                    // The typed address must be an absolute URI; otherwise the Uri constructor
-                    // throws.
-                    var url = new Uri(openStreamDialog.Url);
                     // A stream has no local file name, so null is passed and no Options are set.
                     var backend = pluginManager.FindBackendPlugin(url, null).Id;
                     var frontend = pluginManager.FindFrontendPlugin().Id;

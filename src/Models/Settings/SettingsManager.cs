@@ -78,9 +78,9 @@ namespace MelvoDor.Models.Settings
             settings.SetProperty("generic_g", (int)config.Generic.G);
             settings.SetProperty("generic_b", (int)config.Generic.B);
 
-            settings.SetProperty("stand_pan", (int)config.General.StandPan);
-            settings.SetProperty("stand_tilt", (int)config.General.StandTilt);
-            settings.SetProperty("stand_roll", (int)config.General.StandRoll);
+            settings.SetProperty("stand_pan", config.General.StandPan);
+            settings.SetProperty("stand_tilt", config.General.StandTilt);
+            settings.SetProperty("stand_roll", config.General.StandRoll);
 
             // Plugins are stored by Id string. Load parses each back with new Guid and falls back
             // to the first plugin of that kind when no loaded plugin matches.

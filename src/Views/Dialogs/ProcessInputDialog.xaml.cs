@@ -65,8 +65,8 @@ namespace MelvoDor.Views.Dialogs
                                         from windowProcess in Process.GetProcessesByName(process.ProcessName)
                                         select windowProcess;
 
-                // Union puts the parent entries first and leaves out duplicates.
-                return p.Union(windowedProcesses);
+                // The parent entries come first; each process, by Id, is listed once.
+                return p.Union(windowedProcesses).GroupBy(pr => pr.Id).Select(g => g.First());
             }
         }
 	}
