@@ -1,7 +1,6 @@
 using System;
 using System.Configuration;
 using System.Linq;
-using App.Resources2;
 using WP.Base;
 using MelvoDor.Common;
 using MelvoDor.Models.Config;

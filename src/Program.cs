@@ -1,25 +1,21 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using MelvoDor;
 
-namespace App.Resources2
+namespace MelvoDor
 {
     internal static class Program
     {
         public static readonly string VERSION = typeof(Program).Assembly.GetName().Version.ToString(3);
 
         [STAThread]
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
         private static void Main(string[] args)
         {
             Process instance = FindRunningProcess();
             if (instance == null)
             {
-                MelvoDor.App app = new MelvoDor.App();
+                App app = new App();
                 app.InitializeComponent();
                 app.Run();
                 return;
