@@ -472,7 +472,7 @@ namespace MelvoDor.ViewModels
                         {
                             // With one item or none, it seeks instead, by 300 * 10000 = 3,000,000
                             // position units. No lower bound is applied here.
-                            State.CurrentPosition -= (long)(300 * 10000);
+                            State.CurrentPosition -= 300 * 10000;
                         }
                         #endregion
                         break;
@@ -492,7 +492,7 @@ namespace MelvoDor.ViewModels
                         }
                         else
                         {
-                            State.CurrentPosition += (long)(300 * 10000);
+                            State.CurrentPosition += 300 * 10000;
                         }
                         #endregion
                         break;

@@ -93,13 +93,13 @@ namespace MelvoDor.ViewModels
         {
             add
             {
-                // Delegate.Remove returns null once the last handler goes, so loadPlayer is null
-                // when nobody subscribes.
-                this.loadPlayer = (LoadPlayerHandler)Delegate.Combine(this.loadPlayer, value);
+                // Removing the last handler leaves loadPlayer null, so it is null when nobody
+                // subscribes.
+                this.loadPlayer += value;
             }
             remove
             {
-                this.loadPlayer = (LoadPlayerHandler)Delegate.Remove(this.loadPlayer, value);
+                this.loadPlayer -= value;
             }
         }
 

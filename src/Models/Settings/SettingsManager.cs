@@ -53,7 +53,7 @@ namespace MelvoDor.Models.Settings
             settings.SetProperty("turn_off_confirm", config.Common.TurnOffConfirm);
             settings.SetProperty("graphic_card_index", config.Common.GraphicCardIndex);
             settings.SetProperty("render_fps", (int)config.Common.RenderFps);
-            settings.SetProperty("full_screen_switch_state", (bool)config.Common.FullScreenSwitchEnable);
+            settings.SetProperty("full_screen_switch_state", config.Common.FullScreenSwitchEnable);
 
             settings.SetProperty("render_count", config.Common.RenderCount);
             settings.SetProperty("default_play_file", config.Common.DefaultPlayFileName);

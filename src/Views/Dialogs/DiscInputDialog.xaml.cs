@@ -45,20 +45,17 @@ namespace MelvoDor.Views.Dialogs
             if (dialog.ShowDialog(this) != true)
                 return;
             FileName = dialog.FileName;
-            _result = true;
-            this.DialogResult = _result;
+            this.DialogResult = true;
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
-            _result = Drive != null || FileName != null;
-            this.DialogResult = _result;
+            this.DialogResult = Drive != null || FileName != null;
         }
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            _result = false;
-            this.DialogResult = _result;
+            this.DialogResult = false;
         }
 
         /// <summary>
@@ -68,8 +65,7 @@ namespace MelvoDor.Views.Dialogs
         {
             get
             {
-                DriveInfo _ = new DriveInfo("c:\\");
-                yield return _;
+                yield return new DriveInfo("c:\\");
             }
         }
     }
