@@ -157,8 +157,8 @@ namespace MelvoDor.ViewModels
         /// <summary>
         /// Executes the <see cref="CaptureCommand"/> command
         /// </summary>
-        /// <param name="dlg">The output file to which to save the capture</param>
-        private void OpenCapture_Execute(string dlg)
+        /// <param name="fileName">The output file to which to save the capture</param>
+        private void OpenCapture_Execute(string fileName)
         {
             // Validate the player
             var player = State.ActivePlayer;
@@ -171,17 +171,17 @@ namespace MelvoDor.ViewModels
                 return;
 
             // Capture the image
-            if (player.Capture(dlg))
+            if (player.Capture(fileName))
             {
                 // Show the capture location if debug mode
                 if (Config.IsDebug)
-                    System.Windows.MessageBox.Show("Captured screenshot to '" + dlg + "'.", "Information", MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                    System.Windows.MessageBox.Show("Captured screenshot to '" + fileName + "'.", "Information", MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
             }
             else
             {
                 // Show a capture failure
                 if (Config.ExpandedErrors)
-                    System.Windows.MessageBox.Show("Failed to capture screenshot to '" + dlg + "'.", "Error", MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                    System.Windows.MessageBox.Show("Failed to capture screenshot to '" + fileName + "'.", "Error", MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }   
         }
 

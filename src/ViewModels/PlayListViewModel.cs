@@ -46,7 +46,7 @@ namespace MelvoDor.ViewModels
             // always see the same instances.
             openFileCommand = new RelayCommand((o) => OpenRoamingFile(o));
             openStreamCommand = new RelayCommand((o) => PlayStream(o));
-            openDiscCommand = new RelayCommand((o) => PlayRomaing(o));
+            openDiscCommand = new RelayCommand((o) => PlayDisc(o));
             openFolderCommand = new RelayCommand((o) => OpenFolder(o));
         }
         private void OpenRoamingFile(object o)
@@ -90,7 +90,7 @@ namespace MelvoDor.ViewModels
             }
         }
 
-        private void PlayRomaing(object o)
+        private void PlayDisc(object o)
         {
             var dialog = new DiscInputDialog { Owner = Application.Current.MainWindow };
             if (dialog.ShowDialog() == true)

@@ -152,7 +152,7 @@ namespace MelvoDor.Views
         {
         }
          #region 播放列表
-        private void listMusic_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void ctrlPlayList_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             // -1 means the double-click hit no item, so nothing plays.
             if (ctrlPlayList.SelectedIndex != -1)
@@ -225,7 +225,7 @@ namespace MelvoDor.Views
 		}
 
 
-		private void Button_Click_1(object sender, RoutedEventArgs e)
+		private void btnClearList_Click(object sender, RoutedEventArgs e)
 		{
 		   curPlayFileList.Clear();
 		}
